@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace All_My_Data
+{
+    /// <summary>
+    /// Both methods append to the same file under the startup folder.
+    /// </summary>
+    public static class Logger 
+    {
+        public static void LogError(Exception aEx) 
+        {
+            try
+            {
+                if (!Directory.Exists(Application.StartupPath + "/logs"))
+                {
+                    DirectoryInfo di = Directory.CreateDirectory(Application.StartupPath + "/logs");
+                }
+                // Append mode creates the file when absent and keeps earlier entries; closing
+                // after each entry writes it out before returning.
+                StreamWriter sw = new StreamWriter(Application.StartupPath + "/logs/AllMyData.log", true);
+                // The timestamp follows the current culture's date and time format.
+                sw.WriteLine(DateTime.Now + " ********ERROR! " + aEx.Message + sw.NewLine + aEx.StackTrace);
+                sw.Close();
+            }
+            catch (Exception ex)
+            {
+                Utils.HandleError(ex);
+            }
+        }
+
+        public static void LogInfo(string asMessage) 
+        {
+            try
+            {
+                if (!Directory.Exists(Application.StartupPath + "/logs"))
+                {
+                    DirectoryInfo di = Directory.CreateDirectory(Application.StartupPath + "/logs");
+                }
+                StreamWriter sw = new StreamWriter(Application.StartupPath + "/logs/AllMyData.log", true);
+                sw.WriteLine(DateTime.Now + " INFO: " + asMessage);
+                sw.Close();
+            }
+            catch (Exception ex)
+            {
+                Utils.HandleError(ex);
+            }
+
+        }
+    }
+}
