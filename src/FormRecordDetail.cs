@@ -225,9 +225,8 @@ namespace All_My_Data {
               dat.Name = "dat" + dcColumn.ColumnName.Replace(' ', '~');
               dat.TabIndex = iCounter;
               if (ciMode == Mode.EditRecord) {
-                // The picker is filled through its Text property from the date's string form, so
-                // the date must parse back in the current culture.
-                dat.Text = drRows[0].Field<DateTime>(dcColumn.ColumnName).ToString();
+                // The picker is filled through its Value property straight from the date.
+                dat.Value = drRows[0].Field<DateTime>(dcColumn.ColumnName);
               }
               dat.ValueChanged += DateTime_Change;
 
