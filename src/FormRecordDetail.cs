@@ -268,7 +268,42 @@ namespace All_My_Data {
 
     private void cmdSave_Click(object sender, EventArgs e)
     {
+      try {
+        DataTable dtRecord = cdsDataSet.Tables[0];
+        DataRow drRow;
 
+        // The record's row in edit mode, else a new row whose id column fills itself
+        if (ciMode == Mode.EditRecord) {
+          drRow = dtRecord.AsEnumerable().First(drCheck => drCheck["id"].ToString() == csRecordID);
+        }
+        else {
+          drRow = dtRecord.NewRow();
+        }
+
+        // Each input is found by the name GenerateControls gave it
+        foreach (DataColumn dcColumn in dtRecord.Columns) {
+          string sName = dcColumn.ColumnName.Replace(' ', '~');
+          if (dcColumn.Caption.Equals("Small Text") || dcColumn.Caption.Equals("Large Text")) {
+            drRow[dcColumn] = this.Controls["txt" + sName].Text;
+          }
+          else if (dcColumn.Caption.Equals("Attachment")) {
+            drRow[dcColumn] = this.Controls["link" + sName].Text;
+          }
+          else if (dcColumn.Caption.Equals("Checkbox")) {
+            drRow[dcColumn] = ((CheckBox)this.Controls["chk" + sName]).Checked;
+          }
+          else if (dcColumn.Caption.Equals("Date")) {
+            drRow[dcColumn] = ((DateTimePicker)this.Controls["dat" + sName]).Value;
+          }
+        }
+
+        if (ciMode != Mode.EditRecord) {
+          dtRecord.Rows.Add(drRow);
+        }
+      }
+      catch (Exception ex) {
+        Utils.HandleError(ex);
+      }
     }
 
     private void LinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
