@@ -209,7 +209,8 @@ namespace All_My_Data {
               chk.Text = dcColumn.ColumnName;
               chk.Name = "chk" + dcColumn.ColumnName.Replace(' ', '~');
               chk.TabIndex = iCounter;
-              if (ciMode == Mode.EditRecord) {
+              // An empty (DBNull) cell leaves the box unchecked.
+              if (ciMode == Mode.EditRecord && !drRows[0].IsNull(dcColumn)) {
                 chk.Checked = drRows[0].Field<bool>(dcColumn.ColumnName);
               }
               chk.CheckedChanged += CheckBox_Change;
@@ -224,8 +225,9 @@ namespace All_My_Data {
               dat.Top = iTop;
               dat.Name = "dat" + dcColumn.ColumnName.Replace(' ', '~');
               dat.TabIndex = iCounter;
-              if (ciMode == Mode.EditRecord) {
-                // The picker is filled through its Value property straight from the date.
+              if (ciMode == Mode.EditRecord && !drRows[0].IsNull(dcColumn)) {
+                // The picker is filled through its Value property straight from the date. An
+                // empty (DBNull) cell leaves the picker at its default, today.
                 dat.Value = drRows[0].Field<DateTime>(dcColumn.ColumnName);
               }
               dat.ValueChanged += DateTime_Change;

@@ -99,6 +99,13 @@ namespace All_My_Data.Tests {
       DateTimePicker dat = (DateTimePicker)frm.Controls["datDue~Date"];
       Assert.AreEqual(dsData.Tables[0].Rows[1]["Due Date"], dat.Value);
       Assert.AreEqual(dat.Bottom + 10, frm.Controls["cmdSave"].Top);
+
+      // Empty checkbox and date cells still give every input and place Save below them
+      dsData.Tables[0].Rows[1]["Done"] = DBNull.Value;
+      dsData.Tables[0].Rows[1]["Due Date"] = DBNull.Value;
+      frm = new FormRecordDetail(Mode.EditRecord, "Records", dsData, "2");
+      Assert.IsFalse(((CheckBox)frm.Controls["chkDone"]).Checked);
+      Assert.AreEqual(frm.Controls["datDue~Date"].Bottom + 10, frm.Controls["cmdSave"].Top);
     }
 
     [Test]
