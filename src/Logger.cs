@@ -18,11 +18,12 @@ namespace All_My_Data
                     DirectoryInfo di = Directory.CreateDirectory(Application.StartupPath + "/logs");
                 }
                 // Append mode creates the file when absent and keeps earlier entries; closing
-                // after each entry writes it out before returning.
-                StreamWriter sw = new StreamWriter(Application.StartupPath + "/logs/AllMyData.log", true);
-                // The timestamp follows the current culture's date and time format.
-                sw.WriteLine(DateTime.Now + " ********ERROR! " + aEx.Message + sw.NewLine + aEx.StackTrace);
-                sw.Close();
+                // after each entry, even one that fails, writes it out before returning.
+                using (StreamWriter sw = new StreamWriter(Application.StartupPath + "/logs/AllMyData.log", true))
+                {
+                    // The timestamp follows the current culture's date and time format.
+                    sw.WriteLine(DateTime.Now + " ********ERROR! " + aEx.Message + sw.NewLine + aEx.StackTrace);
+                }
             }
             catch (Exception ex)
             {
@@ -38,9 +39,10 @@ namespace All_My_Data
                 {
                     DirectoryInfo di = Directory.CreateDirectory(Application.StartupPath + "/logs");
                 }
-                StreamWriter sw = new StreamWriter(Application.StartupPath + "/logs/AllMyData.log", true);
-                sw.WriteLine(DateTime.Now + " INFO: " + asMessage);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(Application.StartupPath + "/logs/AllMyData.log", true))
+                {
+                    sw.WriteLine(DateTime.Now + " INFO: " + asMessage);
+                }
             }
             catch (Exception ex)
             {
