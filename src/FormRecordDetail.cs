@@ -347,8 +347,8 @@ namespace All_My_Data {
         FormURL formURL = new FormURL();
         DialogResult rsltResult = formURL.ShowDialog();
         if (rsltResult == DialogResult.OK) {
-          Button cmdBrowse = (Button)sender;
-          string sLinkName = cmdBrowse.Name.Replace("cmdLink", "link");
+          Button cmdLink = (Button)sender;
+          string sLinkName = cmdLink.Name.Replace("cmdLink", "link");
           LinkLabel lnk = (LinkLabel)this.Controls[sLinkName];
           // The scheme is always prefixed, so the text read from FormURL is expected without it.
           lnk.Text = "http://" + formURL.Controls["txtURL"].Text;
