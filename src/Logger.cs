@@ -15,7 +15,7 @@ namespace All_My_Data
             {
                 if (!Directory.Exists(Application.StartupPath + "/logs"))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(Application.StartupPath + "/logs");
+                    Directory.CreateDirectory(Application.StartupPath + "/logs");
                 }
                 // Append mode creates the file when absent and keeps earlier entries; closing
                 // after each entry, even one that fails, writes it out before returning.
@@ -37,7 +37,7 @@ namespace All_My_Data
             {
                 if (!Directory.Exists(Application.StartupPath + "/logs"))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(Application.StartupPath + "/logs");
+                    Directory.CreateDirectory(Application.StartupPath + "/logs");
                 }
                 using (StreamWriter sw = new StreamWriter(Application.StartupPath + "/logs/AllMyData.log", true))
                 {
